@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using Ubase.Ads;
+using static Ubase.Ads;
 using UnityEngine.UI;
 
 /// <summary>

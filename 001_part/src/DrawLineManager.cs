@@ -231,9 +231,9 @@ public class DrawLineManager : MonoBehaviour
 					specialRuleLineData.ruleType = SpecialRuleType.Multiple;
 					specialRuleLineData.ruleValue = line.repeatCount;
 				}
-				// Lines flagged special that match none of the three checks keep ruleType None and
-				// are dropped.
-				if (specialRuleLineData.ruleType != SpecialRuleType.None)
+				// Lines flagged special that match none of the three checks keep ruleType Tradition
+				// and are dropped.
+				if (specialRuleLineData.ruleType != SpecialRuleType.Tradition)
 				{
 					specialRuleLineDataList.Add(specialRuleLineData);
 				}

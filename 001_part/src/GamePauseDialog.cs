@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Ubase.Rate;
+using static Ubase.Rate;
 
 /// <summary>
 /// Pause menu. It implements the three rate listeners so it can pass itself as every callback to

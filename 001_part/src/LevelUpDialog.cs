@@ -72,7 +72,7 @@ public class LevelUpDialog : MonoBehaviour, Ubase.Rate.IOnRateClickListener, Uba
 
 	private void OnOKButtonClick()
     {
-        StatisticsManager.Instance.record(UsageKeys.MISSON_PAGE_LEVEL_UP_DIALOG_CANCEL_CLICKED);
+        StatisticsManager.Instance.record(UsageKeys.MISSON_PAGE_LEVEL_UP_DIALOG_OK_CLICKED);
         SoundController.Sound.Click();
         CloseDialog();
     }

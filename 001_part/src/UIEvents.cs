@@ -55,11 +55,11 @@ public class UIEvents : MonoBehaviour
 		StagesTable.currentStageID = TableStage.wantedStage.ID;
 
 		// Key ends with mission and stage ids, e.g. mission 3, stage 2 gives "3_2".
-		StatisticsManager.Instance.record (UsageKeys.STAGE_PAGE_STAGE_BUTTON + MissionsTable.currentMissionID + "_" + StagesTable.currentStageID, UsageKeys.CLICKED);
+		StatisticsManager.Instance.record (UsageKeys.STAGE_PAGE_STAGE_BUTTON + TableMission.selectedMissionID + "_" + StagesTable.currentStageID, UsageKeys.CLICKED);
 
 		// The interstitial is skipped only for stage 1 of missions 1 to 4; mission 5 stage 1 shows
 		// it.
-		if (!(StagesTable.currentStageID == 1 && MissionsTable.currentMissionID < 5)) {
+		if (!(StagesTable.currentStageID == 1 && TableMission.selectedMissionID < 5)) {
 			AdsManager.getInstance().ShowInterstitial("stage2game_interstitial");
 		}
 
