@@ -77,6 +77,7 @@ public class GameJobTests : GameTest
         Run("click LEVEL 1", "click STAGE 1");
         Assert.Equal("GameScene", Scene);
         Assert.Equal(1, StagesTable.currentStageID);
+        Assert.Contains(UsageKeys.STAGE_PAGE_STAGE_BUTTON + "1_1 = " + UsageKeys.CLICKED, Usage);
         Assert.DoesNotContain("ad " + AdsManager.AdStage2GameID + " shown", Usage);
 
         Run("click ReturnButton", "wait 61", "click STAGE 2");
