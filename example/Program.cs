@@ -22,7 +22,8 @@ public static class Play
         string line;
         while (!quit && (line = Console.ReadLine()) != null)
         {
-            Run(line);
+            try { Run(line); }
+            catch (FormatException) { Console.WriteLine("not a number in: " + line); }
         }
     }
 
@@ -64,7 +65,10 @@ public static class Play
         var number = int.TryParse(last, out var n) && words.Length > 3 ? (object)n : null;
         switch (words[0])
         {
-            case "scene": SceneManager.LoadScene(arg); break;
+            case "scene":
+                if (Scenes.Names.Contains(arg)) SceneManager.LoadScene(arg);
+                else Console.WriteLine("no scene " + arg);
+                break;
             case "click":
                 var button = GameObject.Find(arg)?.GetComponent<Button>();
                 if (button == null) Console.WriteLine("no button " + arg + " to click");

@@ -12,6 +12,8 @@ public static class Scenes
 {
     static UIEvents ui;
 
+    public static readonly string[] Names = { "MissionsScene", "StagesScene", "GameScene", "StagePassScene", "StoreScene", "SettingScene" };
+
     /// <summary>What is kept across scenes, then the first scene.</summary>
     public static void Boot()
     {
@@ -52,7 +54,6 @@ public static class Scenes
             case "StagePassScene": StagePass(); break;
             case "StoreScene": Store(); break;
             case "SettingScene": Setting(); break;
-            default: Console.WriteLine("no scene " + scene.name); break;
         }
     }
 
@@ -94,11 +95,7 @@ public static class Scenes
         message.title = Text("MessageTitle", message.transform);
         Button("ReturnButton", null, go => { ui.MissionReturnButtonEvent(); message.Show(); });
 
-        var blackArea = Obj("BlackArea");
-        blackArea.AddComponent<Image>().enabled = false;
-        blackArea.AddComponent<Animator>();
-        blackArea.AddComponent<BlackArea>();
-        CoinParts();
+        Overlay();
         Button("StoreButton", null, go => ui.StoreButtonEvent());
         Button("SettingButton", null, go => ui.SettingButtonEvent());
     }
@@ -194,11 +191,7 @@ public static class Scenes
         var chance = Obj("LuckyChanceDialog").AddComponent<GameChanceDialog>();
         chance.cancelButton = Button("ChanceCancelButton", chance.transform, null);
         chance.watchAdButton = Button("WatchAdButton", chance.transform, null);
-        CoinParts();
-        var blackArea = Obj("BlackArea");
-        blackArea.AddComponent<Image>().enabled = false;
-        blackArea.AddComponent<Animator>();
-        blackArea.AddComponent<BlackArea>();
+        Overlay();
         Button("ReplayButton", null, go => ui.LoadGameSence());
         Button("HomeButton", null, go => ui.LoadStagesSence());
     }
@@ -222,8 +215,13 @@ public static class Scenes
         Button("ReturnButton", null, go => ui.SettingReturnButtonEvent());
     }
 
-    static void CoinParts()
+    /// <summary>The dimming backdrop, the coin animation's image and the coin label.</summary>
+    static void Overlay()
     {
+        var blackArea = Obj("BlackArea");
+        blackArea.AddComponent<Image>().enabled = false;
+        blackArea.AddComponent<Animator>();
+        blackArea.AddComponent<BlackArea>();
         var addCoin = Obj("AddCoinImage");
         addCoin.AddComponent<Image>().enabled = false;
         addCoin.AddComponent<Animation>();

@@ -113,6 +113,11 @@ namespace UnityEngine
         internal static void Forget(MonoBehaviour owner)
         {
             coroutines.RemoveAll(r => r.owner == (object)owner);
+            CancelInvokes(owner);
+        }
+
+        internal static void CancelInvokes(MonoBehaviour owner)
+        {
             invokes.RemoveAll(i => i.owner == (object)owner);
         }
 

@@ -106,8 +106,6 @@ namespace UnityEngine
 
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
-        public GameObject gameObject => this;
-
         /// <summary>An active object of the scene by name.</summary>
         public static GameObject Find(string name)
         {
@@ -150,11 +148,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return components.OfType<T>().FirstOrDefault();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return components.FirstOrDefault(type.IsInstanceOfType);
         }
 
         public Component GetComponent(string type)
@@ -237,7 +230,7 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { Engine.Later(this, methodName, time); }
 
-        public void CancelInvoke() { Engine.Forget(this); }
+        public void CancelInvoke() { Engine.CancelInvokes(this); }
     }
 
     public class Coroutine { }

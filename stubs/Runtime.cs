@@ -12,11 +12,10 @@ namespace UnityEngine
     public static class Time
     {
         public static float realtimeSinceStartup => (float)Engine.now;
-        public static float time => (float)Engine.now;
         public static float deltaTime { get; internal set; }
     }
 
-    public enum KeyCode { None, Escape, Return, Space }
+    public enum KeyCode { None, Escape }
 
     public static class Input
     {
@@ -94,9 +93,8 @@ namespace UnityEngine
         public static Object Load(string path)
         {
             if (assets.TryGetValue(path, out var asset)) return asset;
-            var file = Directory.Exists(Path.GetDirectoryName(Path.Combine(Root, path)))
-                ? Directory.GetFiles(Path.GetDirectoryName(Path.Combine(Root, path)), Path.GetFileName(path) + ".*").FirstOrDefault()
-                : null;
+            var dir = Path.GetDirectoryName(Path.Combine(Root, path));
+            var file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
             return file == null ? null : Text(file);
         }
 
@@ -122,7 +120,6 @@ namespace UnityEngine
     /// <summary>An orthographic camera without rotation: screen pixels map linearly to world units.</summary>
     public class Camera : Behaviour
     {
-        public bool orthographic { get; set; } = true;
         public float orthographicSize { get; set; } = 5f;
 
         public static Camera main => Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);

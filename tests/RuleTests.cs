@@ -38,21 +38,21 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void AnOldSaveGainsNewMissionsAndStagesLocked()
+    public void AnOldSaveGainsNewMissionsAndStagesLockedAtStartUp()
     {
         var missions = GameDataManager.gameData.GetGameMissionsData();
         var first = new GameDataManager.GameMissionData();
         first.SetId(1);
         first.GetGameStagesData().Add(missions[0].GetGameStagesData()[0]);
         PlayerDataManager.InitDefaultPlayerData(new List<GameDataManager.GameMissionData> { first });
-        Assert.Null(Save.FindPlayerMissionData(2));
+        PlayerDataManager.SavePlayerDataToFile(Save);
+        Restart();
 
-        Assert.True(Save.UpdatePlayerMissionData(missions));
         Assert.True(Save.FindPlayerStageData(1, 3).IsLock());
         Assert.True(Save.FindPlayerMissionData(3).IsLock());
         Assert.True(Save.FindPlayerStageData(3, 1).IsLock());
         Assert.False(Save.FindPlayerStageData(1, 1).IsLock());
-        Assert.False(Save.UpdatePlayerMissionData(missions));
+        Assert.False(Save.UpdatePlayerMissionData(GameDataManager.gameData.GetGameMissionsData()));
     }
 
     [Fact]
