@@ -24,6 +24,7 @@ public static class Play
         {
             try { Run(line); }
             catch (FormatException) { Console.WriteLine("not a number in: " + line); }
+            catch (Exception e) { Console.Error.WriteLine(e.GetBaseException()); }
         }
     }
 
@@ -31,6 +32,7 @@ public static class Play
     public static void Start()
     {
         quit = false;
+        Screen.SetResolution(1080, 1920, true);
         Application.quitting -= Quit;
         Application.quitting += Quit;
         Scenes.Boot();
@@ -143,6 +145,12 @@ public static class Play
         if (sprite != null) parts.Add("colour " + sprite.color);
         var line = go.GetComponent<LineRenderer>();
         if (line != null) parts.Add("points " + string.Join(" ", Enumerable.Range(0, line.positionCount).Select(i => line.GetPosition(i))));
+        var slider = go.GetComponent<Slider>();
+        if (slider != null) parts.Add("value " + slider.value.ToString(CultureInfo.InvariantCulture));
+        var audio = go.GetComponent<AudioSource>();
+        if (audio != null) parts.Add("volume " + audio.volume.ToString(CultureInfo.InvariantCulture) + (audio.mute ? ", muted" : ", not muted"));
+        var scale = go.transform.localScale;
+        if (scale.x != 1 || scale.y != 1 || scale.z != 1) parts.Add("scale " + scale);
         Console.WriteLine(name + ": " + string.Join(", ", parts));
     }
 

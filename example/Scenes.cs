@@ -59,6 +59,7 @@ public static class Scenes
 
     static void Missions()
     {
+        Img("Background", null).AddComponent<MultiResolution>();
         foreach (var mission in GameDataManager.gameData.GetGameMissionsData())
         {
             var button = Button("LEVEL " + mission.GetId(), null, ui.MissionButtonEvent);
@@ -98,6 +99,7 @@ public static class Scenes
         Overlay();
         Button("StoreButton", null, go => ui.StoreButtonEvent());
         Button("SettingButton", null, go => ui.SettingButtonEvent());
+        Obj("MissionsTable").AddComponent<MissionsTable>();
     }
 
     static void Stages()
@@ -187,13 +189,14 @@ public static class Scenes
 
     static void StagePass()
     {
-        Obj("StagePassManager").AddComponent<StagePassManager>();
+        var manager = Obj("StagePassManager").AddComponent<StagePassManager>();
         var chance = Obj("LuckyChanceDialog").AddComponent<GameChanceDialog>();
         chance.cancelButton = Button("ChanceCancelButton", chance.transform, null);
         chance.watchAdButton = Button("WatchAdButton", chance.transform, null);
         Overlay();
         Button("ReplayButton", null, go => ui.LoadGameSence());
         Button("HomeButton", null, go => ui.LoadStagesSence());
+        Button("NextButton", null, go => manager.OnNextButtonClick());
     }
 
     static void Store()

@@ -93,7 +93,7 @@ public class GameJobTests : GameTest
     public void DrawingTheAnswerPassesTheStage()
     {
         Open(1, 1);
-        Assert.Equal(new Vector3(-1.2f, 1.2f, 0).ToString(), Find("Dot0").transform.position.ToString());
+        Assert.Equal(new Vector3(-1.08f, 1.32f, 0).ToString(), Find("Dot0").transform.position.ToString());
         Run("drag 0 1 2 0");
         Assert.True(DrawLineManager.Instance.isSuccessful);
         Assert.Equal(TableStage.StarsNumber.One, Save.FindPlayerStageData(1, 1).GetStarsLevel());
@@ -104,6 +104,9 @@ public class GameJobTests : GameTest
         Run("wait 1.5");
         Assert.Equal("StagePassScene", Scene);
         Assert.Contains("ad " + AdsManager.AdStagePassID + " shown", Usage);
+        Run("click NextButton");
+        Assert.Equal("1-2", TextOf("StageName"));
+        Assert.Contains(UsageKeys.GAME_SHOWN + "1_2", Usage);
     }
 
     [Fact]
@@ -241,10 +244,15 @@ public class GameJobTests : GameTest
         Assert.Null(Find("YesButton"));
         Assert.False(Find("BlackArea").GetComponent<Image>().enabled);
 
+        Run("scene MissionsScene", "click DailyPrizeButton");
+        Assert.Contains("DailyPrizeButton is not interactable", Printed);
+
+        Save.SetLastSingedTime(DateTime.Now.AddDays(-1).Ticks);
         Run("scene MissionsScene", "click DailyPrizeButton", "click AdButton");
         Assert.Equal(2, Save.GetSignedTimes());
         Assert.Contains("AddCoin2 Animation plays on AddCoinImage", Printed);
 
+        Save.SetLastSingedTime(0);
         Run("scene MissionsScene");
         AdsManager.getInstance().FindAds(AdsManager.AdDailyPrize).SetCanShow(false);
         Run("click DailyPrizeButton");
@@ -280,7 +288,7 @@ public class GameJobTests : GameTest
         Save.StagePass(1, 1, 1);
         Save.StagePass(1, 2, 1);
         Save.StagePass(1, 3, 1);
-        Run("scene MissionsScene", "event AddCoinImage ShowLevelUpDialog");
+        Run("scene MissionsScene");
         Assert.Equal("Level 2 is unlocked!", TextOf("LevelUpTip"));
         Assert.False(Find("LEVEL 2").GetComponent<Animator>().enabled);
         Run("click LevelUpOkButton");
@@ -291,9 +299,16 @@ public class GameJobTests : GameTest
         Assert.True(bbase.rate().showing);
         bbase.rate().Press("cancel");
 
-        Run("scene MissionsScene", "event AddCoinImage ShowLevelUpDialog", "click LevelUpCancelButton");
+        Run("scene MissionsScene");
+        Assert.Null(Find("LevelUpTip"));
+        Save.StagePass(2, 1, 1);
+        Save.StagePass(2, 2, 1);
+        Run("scene MissionsScene");
+        Assert.Equal("Level 3 is unlocked!", TextOf("LevelUpTip"));
+        Run("click LevelUpCancelButton");
         Assert.Contains(UsageKeys.MISSON_PAGE_LEVEL_UP_DIALOG_CANCEL_CLICKED, Usage);
         Assert.Null(Find("LevelUpTip"));
+        Assert.False(bbase.rate().showing);
     }
 
     [Fact]
@@ -341,6 +356,7 @@ public class GameJobTests : GameTest
         Run("scene StagePassScene");
         Assert.Contains(UsageKeys.GAME_LUCKCHANCE_DIALOG_SHOWN, Usage);
         Run("click WatchAdButton");
+        Assert.Contains("GAME/LUCKY_DIALOG/WATCHADS/CLICKED", Usage);
         Assert.Null(Find("LuckyChanceDialog"));
         Assert.Contains("ad " + AdsManager.AdLuckyChanceID + " close", Usage);
         Assert.Contains("AddCoin LuckyChance plays on AddCoinImage", Printed);
@@ -350,7 +366,7 @@ public class GameJobTests : GameTest
         AdsManager.getInstance().FetchAd(AdsManager.AdGameGrade);
         Run("scene StagePassScene", "click ChanceCancelButton");
         Assert.Null(Find("LuckyChanceDialog"));
-        Assert.Contains(UsageKeys.GAME_LUCKCHANCE_DIALOG_CANCEL_CLICKED, Usage);
+        Assert.Contains("GAME/LUCKY_DIALOG/CANCEL/CLICKED", Usage);
         Assert.Contains("ad " + AdsManager.AdGameGradeID + " shown", Usage);
     }
 
@@ -435,15 +451,8 @@ public class GameJobTests : GameTest
         BlackArea.Hide();
         Assert.False(Find("BlackArea").GetComponent<Animator>().GetBool("Running"));
 
-        Screen.SetResolution(1080, 1920, true);
-        try
-        {
-            Engine.Build(() => new GameObject("Scaled").AddComponent<MultiResolution>());
-            Run("wait 0");
-            Assert.Equal(0.9375f, Find("Scaled").transform.localScale.x, 4);
-            Assert.Equal(1f, Find("Scaled").transform.localScale.y);
-        }
-        finally { Screen.SetResolution(480, 800, false); }
+        Assert.Equal(0.9375f, Find("Background").transform.localScale.x, 4);
+        Assert.Equal(1f, Find("Background").transform.localScale.y);
 
         var sound = SoundController.Sound;
         sound.Click();

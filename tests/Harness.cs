@@ -24,6 +24,7 @@ public abstract class GameTest : IDisposable
         Engine.Reset();
         Application.dataPath = dir;
         AdsManager.adsManager = null;
+        MissionsTable.shownUnlockDialog = false;
         bbase.ads().noFill = false;
         Usage.Clear();
         Play.Start();

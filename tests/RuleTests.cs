@@ -98,6 +98,14 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void TheNextButtonAfterAMissionsLastStageOpensTheMissionsPage()
+    {
+        Open(1, 3);
+        Run("drag 0 1 2 0 1", "wait 1.5", "click NextButton");
+        Assert.Equal("MissionsScene", Scene);
+    }
+
+    [Fact]
     public void ASegmentOutsideTheAnswerOrDrawnTwiceIsRefused()
     {
         Open(2, 2);
