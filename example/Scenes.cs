@@ -194,7 +194,7 @@ public static class Scenes
         chance.cancelButton = Button("ChanceCancelButton", chance.transform, null);
         chance.watchAdButton = Button("WatchAdButton", chance.transform, null);
         Overlay();
-        Button("ReplayButton", null, go => ui.LoadGameSence());
+        Button("ReplayButton", null, go => manager.OnReplayButtonClick());
         Button("HomeButton", null, go => ui.LoadStagesSence());
         Button("NextButton", null, go => manager.OnNextButtonClick());
     }

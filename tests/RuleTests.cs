@@ -98,10 +98,15 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void TheNextButtonAfterAMissionsLastStageOpensTheMissionsPage()
+    public void TheNextButtonAfterAMissionsLastStageOpensTheMissionsPageAndReplayKeepsANextStage()
     {
-        Open(1, 3);
-        Run("drag 0 1 2 0 1", "wait 1.5", "click NextButton");
+        Open(1, 1);
+        Run("drag 0 1 2 0", "wait 1.5", "click NextButton",
+            "click GuideOkButton", "drag 0 1 2 3 0", "wait 1.5", "click ReplayButton");
+        Assert.Equal("1-2", TextOf("StageName"));
+        Assert.Contains(UsageKeys.GAME_STAGE_PASSED_DIALOG_REPLAY_CLICKED, Usage);
+        Run("click GuideOkButton", "drag 0 1 2 3 0", "wait 1.5", "click NextButton",
+            "click GuideOkButton", "drag 0 1 2 0 1", "wait 1.5", "click NextButton");
         Assert.Equal("MissionsScene", Scene);
     }
 

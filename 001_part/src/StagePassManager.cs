@@ -58,4 +58,12 @@ public class StagePassManager : MonoBehaviour
             SceneManager.LoadScene("MissionsScene");
         }
     }
+
+    public void OnReplayButtonClick()
+    {
+        StatisticsManager.Instance.record(UsageKeys.GAME_STAGE_PASSED_DIALOG_REPLAY_CLICKED);
+        SoundController.Sound.Click();
+        DrawLineManager.Instance.ReturnFromStagePassScene(DrawLineManager.currentStageId);
+        SceneManager.LoadScene("GameScene");
+    }
 }
