@@ -21,7 +21,7 @@ public class Sdk : Ads.ILoadAdsCallBack, Ads.IRewardedAdListener, Ads.IOnInterst
         var bean = ubase.ABTest.GetAbtestAttr();
         Console.WriteLine("A/B test bean: " + bean.GetName() + ", widget " + bean.GetWidget());
         bean.SetName("blue");
-        bean.SetWidget();
+        bean.SetWidget(2);
         Console.WriteLine("A/B test bean now: " + ubase.ABTest.DoTest().GetName() + ", widget " + bean.GetWidget());
 
         var rate = ubase.Rate;

@@ -258,8 +258,7 @@ namespace com.ixnemex.business.func.abtest
         public void setName(string name) { this.name = name; }
         public int getWidget() { return widget; }
 
-        /// <summary>No value is given: it puts the user in the widget group (1).</summary>
-        public void setWidget() { widget = 1; }
+        public void setWidget(int widget) { this.widget = widget; }
     }
 
     public class AbtestManager

@@ -107,6 +107,10 @@ public class GameJobTests : GameTest
         Run("click NextButton");
         Assert.Equal("1-2", TextOf("StageName"));
         Assert.Contains(UsageKeys.GAME_SHOWN + "1_2", Usage);
+
+        StagesTable.currentStageID = 4;
+        Run("scene GameScene");
+        Assert.Contains(UsageKeys.GAME_SHOWN + "1_4", Usage);
     }
 
     [Fact]
@@ -145,6 +149,9 @@ public class GameJobTests : GameTest
         Assert.True(DrawLineManager.Instance.isHintMode);
         Assert.Equal(MissionColor(1), DotColor(0));
         Assert.Equal(GameManager.Instance.GetSystemGrayColor(), DotColor(2));
+        Run("drag 0 1");
+        new AdsShowInterfaceImplementer(AdsManager.AdHint).onAdsClose();
+        Assert.Equal(2, Points("UserDrawLine"));
 
         Run("click ReplayButton", "click LookAHintButton", "click ViewHintButton");
         Assert.Null(Find("WatchAdsButton"));
@@ -325,6 +332,7 @@ public class GameJobTests : GameTest
         Assert.False(Play.quit);
         Run("click ReturnButton", "click MessageYesButton");
         Assert.True(Play.quit);
+        Assert.Single(Printed.Split('\n'), line => line.Trim() == "[game] quit");
     }
 
     [Fact]

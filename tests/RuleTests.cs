@@ -121,13 +121,25 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void AOneWayLineIsDrawnOnlyItsWay()
+    public void AOneWayLineIsDrawnOnlyItsWayAndOnlyOnce()
     {
         Open(1, 2);
         Run("drag 2 1");
         Assert.Equal("0 Line", TextOf("LineNumber"));
         Run("click ReplayButton", "drag 0 1 2 3 0");
         Assert.True(DrawLineManager.Instance.isSuccessful);
+
+        var dir = Path.Combine(AppContext.BaseDirectory, "Resources", "Stages", "chapter11");
+        Directory.CreateDirectory(dir);
+        try
+        {
+            File.WriteAllText(Path.Combine(dir, "a.txt"), "11,1,0:x:90 90 0,270 90 0,180 270 0,180 360 0:0 1 1 2 2,1 2 0,2 0 0,2 3 0:3 2 0 1 2\n");
+            Restart();
+            Open(11, 1);
+            Run("drag 0 1 2 0 1");
+            Assert.Equal("3 Line", TextOf("LineNumber"));
+        }
+        finally { Directory.Delete(dir, true); }
     }
 
     [Fact]

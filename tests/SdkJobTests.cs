@@ -131,9 +131,9 @@ public class SdkJobTests : GameTest
         var bean = abTest.GetAbtestAttr();
         Assert.Equal("default", bean.GetName());
         bean.SetName("blue");
-        bean.SetWidget();
+        bean.SetWidget(2);
         Assert.Equal("blue", abTest.DoTest().GetName());
-        Assert.Equal(1, abTest.GetAbtestAttr().GetWidget());
+        Assert.Equal(2, abTest.GetAbtestAttr().GetWidget());
         abTest.ClearUserAttr();
         Assert.Equal("default", abTest.GetAbtestAttr().GetName());
         abTest.Destroy();

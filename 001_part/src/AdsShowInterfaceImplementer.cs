@@ -224,10 +224,12 @@ public class AdsShowInterfaceImplementer : ILoadAdsCallBack, IRewardedAdListener
             StatisticsManager.Instance.recordADClose(2540);
             
             // The reward is granted here on close rather than in onRewarded, which only sets the
-            // flag; closing without a reward callback gives nothing.
+            // flag; closing without a reward callback gives nothing. The flag is cleared after
+            // granting, so a later ad closed without a reward gives nothing either.
             if (ads.CanReward())
             {
                 DrawLineManager.Instance.ShowHint();
+                ads.SetCanReward(false);
             }
         }
         else if (mAdName == "ad_lucky_chance_reward")

@@ -234,6 +234,7 @@ public class DataManager
                 fs.Close();
             }
             Debug.LogError("savePlayerData exception: " + e.Message);
+            return;
         }
         
         Debug.Log("save data complete");
@@ -266,6 +267,7 @@ public class DataManager
                 fs.Close();
             }
             Debug.LogError("getPlayerData exception: " + e.Message);
+            return null;
         }
         Debug.Log("get data complete");
         return accountInfo;
@@ -281,9 +283,7 @@ public class DataManager
         }
         else if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            string path = Application.dataPath;
-            string subPath = path.Substring(0, path.Length - 5);
-            result = subPath.Substring(0, subPath.LastIndexOf('/')) + "/Documents";
+            result = Application.persistentDataPath;
         }
         else
         {

@@ -322,13 +322,13 @@ public class DrawLineManager : MonoBehaviour
 				singleDot.SetActive(true);
 				sourceDotList.Add(singleDot);
 			}
-		}
-		for (int i = 0; i < currentGameStageData.Answer.Count; i++)
-		{
-			// Each answer entry is an index into sourceDotList, so the answer path must only name
-			// dots that were created above; the list holds the same dot object once per visit, so
-			// a dot crossed twice appears twice.
-			systemAnswerDotList.Add(sourceDotList.ToArray()[currentGameStageData.Answer[i]]);
+			for (int i = 0; i < currentGameStageData.Answer.Count; i++)
+			{
+				// Each answer entry is an index into sourceDotList, so the answer path must only name
+				// dots that were created above; the list holds the same dot object once per visit, so
+				// a dot crossed twice appears twice.
+				systemAnswerDotList.Add(sourceDotList.ToArray()[currentGameStageData.Answer[i]]);
+			}
 		}
 	}
 
@@ -480,14 +480,18 @@ public class DrawLineManager : MonoBehaviour
 		}
 	}
 
-	//game UI real-time monitoring user action and refresh the UI
-	private void FixedUpdate()
+	//a key press is seen once per frame, so it is polled here and not in the physics tick
+	private void Update()
 	{
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			EscapeClick();
 		}
+	}
 
+	//game UI real-time monitoring user action and refresh the UI
+	private void FixedUpdate()
+	{
 		// InitUI runs every physics tick, before the dialog check, so coin count, line count and
 		// special-line visuals stay current even while a dialog is open.
 		InitUI();
@@ -707,13 +711,13 @@ public class DrawLineManager : MonoBehaviour
 				switch (rule.ruleType)
 				{
 				case SpecialRuleType.SingleDirection:
-					// A one-way line may only be drawn from head to tail; entering at the head dot
-					// means it is being walked backwards.
+					// A one-way line may only be drawn from head to tail, and only once; entering at
+					// the head dot means it is being walked backwards.
 					if (sourceDotList[rule.headIndex] == currentDotObject)
 					{
 						return true;
 					}
-					return false;
+					return checkLineInList(currentDotObject, lastDot, playerPickedDotList);
 				case SpecialRuleType.Multiple:
 					if (rule.currentDrawTimes < rule.ruleValue)
 					{

@@ -30,6 +30,7 @@ public class GameAnswerDialog : MonoBehaviour
 
     void OnCancelButtonClick()
     {
+        StatisticsManager.Instance.record(UsageKeys.GAME_ANSWER_DIALOG_CANCEL_CLICKED);
         SoundController.Sound.ClickReturn();
         CloseDialog();
     }
@@ -55,7 +56,6 @@ public class GameAnswerDialog : MonoBehaviour
 
     void CloseDialog()
     {
-        StatisticsManager.Instance.record(UsageKeys.GAME_ANSWER_DIALOG_CANCEL_CLICKED);
         this.gameObject.SetActive(false);
         DrawLineManager.Instance.SetIsShowingDialog(false);
     }

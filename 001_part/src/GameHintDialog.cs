@@ -35,9 +35,10 @@ public class GameHintDialog : MonoBehaviour
             GameManager.Instance.NewLuckyChanceInHintShowTime();
         }
 
-        // The button is hidden and the height restored to 312 only when the rule says no. If the
-        // rule says yes but no ad can show, a button already visible stays.
-        if (watchAdsButton.activeSelf && !shouldShowLuckyChance)
+        // The button is hidden and the height restored to 312 when the rule says no or no ad can
+        // show.
+        if (watchAdsButton.activeSelf && !(shouldShowLuckyChance &&
+            AdsManager.getInstance().FindAds("ad_hint_reward").CanShow()))
         {
             dialogObject.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 312);
             watchAdsButton.SetActive(false);

@@ -39,6 +39,10 @@ public class MessageDialog : MonoBehaviour
         message.SetActive(true);
         title.SetActive(true);
 
+        // Listeners of an earlier Show are dropped first, so each click acts once.
+        noButton.GetComponent<Button>().onClick.RemoveAllListeners();
+        yesButton.GetComponent<Button>().onClick.RemoveAllListeners();
+        exitButton.GetComponent<Button>().onClick.RemoveAllListeners();
         noButton.GetComponent<Button>().onClick.AddListener(() => {
             OnNoButtonClick();
         });

@@ -78,9 +78,9 @@ namespace Ubase
                 return mAbtestBean.Call<int>("getWidget");
             }
 
-            public void SetWidget()
+            public void SetWidget(int widget)
             {
-                mAbtestBean.Call("setWidget");
+                mAbtestBean.Call("setWidget", widget);
             }
         }
     }
