@@ -34,11 +34,9 @@ public class GameHintDialog : MonoBehaviour
             watchAdsButton.SetActive(true);
             GameManager.Instance.NewLuckyChanceInHintShowTime();
         }
-
-        // The button is hidden and the height restored to 312 when the rule says no or no ad can
-        // show.
-        if (watchAdsButton.activeSelf && !(shouldShowLuckyChance &&
-            AdsManager.getInstance().FindAds("ad_hint_reward").CanShow()))
+        // Otherwise (the rule says no or no ad can show) a visible button is hidden and the
+        // height restored to 312.
+        else if (watchAdsButton.activeSelf)
         {
             dialogObject.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, 312);
             watchAdsButton.SetActive(false);
