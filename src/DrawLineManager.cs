@@ -129,18 +129,18 @@ public class DrawLineManager : MonoBehaviour
 
 	private void initGameObjects()
 	{
-		playerLineRenderer = (LineRenderer)GameObject.Find("UserDrawLine").GetComponent("LineRenderer");
+		playerLineRenderer = GameObject.Find("UserDrawLine").GetComponent<LineRenderer>();
 		playerLineRenderer.startColor = currentMissionColor;
 		playerLineRenderer.endColor = currentMissionColor;
 
-		systemLineRenderer = (LineRenderer) GameObject.Find("SystemDrawLine").GetComponent("LineRenderer");
-		mouseLineRenderer = (LineRenderer) GameObject.Find("MouseDrawLine").GetComponent("LineRenderer");
+		systemLineRenderer = GameObject.Find("SystemDrawLine").GetComponent<LineRenderer>();
+		mouseLineRenderer = GameObject.Find("MouseDrawLine").GetComponent<LineRenderer>();
 		mouseLineRenderer.startColor = currentMissionColor;
 		mouseLineRenderer.endColor = currentMissionColor;
 
-		specialLineRendererSingleDirection = (LineRenderer) GameObject.Find("SpecialDrawLineSingleDirection").GetComponent("LineRenderer");
-		specialLineRendererInOrder = (LineRenderer) GameObject.Find("SystemDrawLineInOrder").GetComponent("LineRenderer");
-		specialLineRendererMultiple = (LineRenderer) GameObject.Find("SpecialDrawLineMultiple").GetComponent("LineRenderer");
+		specialLineRendererSingleDirection = GameObject.Find("SpecialDrawLineSingleDirection").GetComponent<LineRenderer>();
+		specialLineRendererInOrder = GameObject.Find("SystemDrawLineInOrder").GetComponent<LineRenderer>();
+		specialLineRendererMultiple = GameObject.Find("SpecialDrawLineMultiple").GetComponent<LineRenderer>();
 
 		prevButton = GameObject.Find("PrevButton").GetComponent<Button>();
 		replayButton = GameObject.Find("ReplayButton").GetComponent<Button>();
@@ -156,13 +156,13 @@ public class DrawLineManager : MonoBehaviour
 		GameObject.Find ("DrawGround").GetComponent<RectTransform>().GetWorldCorners(drawGroundCorners);
 
 		GameObject answerDotSpriteFromPrefab = (GameObject)Resources.Load("Prefabs/AnswerDotSprite");
-		answerDotSprite = (GameObject)Instantiate (answerDotSpriteFromPrefab);
+		answerDotSprite = Instantiate (answerDotSpriteFromPrefab);
 		answerDotSprite.name = "AnswerDotSprite";
 		answerDotSprite.transform.position = new Vector3 (0f, 0f, 10f);
 		answerDotSprite.transform.SetParent(GameObject.Find("Main Camera").transform, false);
 		answerDotSprite.SetActive(false);
 
-		currentDotSprite = (GameObject)Instantiate(answerDotSpriteFromPrefab);
+		currentDotSprite = Instantiate(answerDotSpriteFromPrefab);
 		currentDotSprite.name = "CurrentDotSprite";
 		currentDotSprite.transform.position = new Vector3(0f, 0f, 10f);
 		currentDotSprite.transform.SetParent(GameObject.Find("Main Camera").transform, false);
@@ -170,21 +170,21 @@ public class DrawLineManager : MonoBehaviour
 		currentDotSprite.SetActive(false);
 
 		GameObject numberSpriteFromPrefab = (GameObject)Resources.Load("Prefabs/NumberSprite");
-		numberSprite = (GameObject)Instantiate (numberSpriteFromPrefab);
+		numberSprite = Instantiate (numberSpriteFromPrefab);
 		numberSprite.name = "NumberSprite";
 		numberSprite.transform.position = new Vector3 (0f, 0f, 10f);
 		numberSprite.transform.SetParent(GameObject.Find("Main Camera").transform, false);
 		numberSprite.SetActive(false);
 
 		GameObject startTagSpriteFromPrefab = (GameObject)Resources.Load("Prefabs/StartTagSprite");
-		startTagSprite = (GameObject)Instantiate (startTagSpriteFromPrefab);
+		startTagSprite = Instantiate (startTagSpriteFromPrefab);
 		startTagSprite.name = "StartTagSprite";
 		startTagSprite.transform.position = new Vector3 (0f, 0f, 10f);
 		startTagSprite.transform.SetParent(GameObject.Find("Main Camera").transform, false);
 		startTagSprite.SetActive(false);
 
 		GameObject mouseSpriteFromPrefab = (GameObject)Resources.Load("Prefabs/MouseSprite");
-		mouseSprite = (GameObject)Instantiate (mouseSpriteFromPrefab);
+		mouseSprite = Instantiate (mouseSpriteFromPrefab);
 		mouseSprite.name = "MouseSprite";
 		mouseSprite.transform.position = new Vector3 (0f, 0f, 10f);
 		mouseSprite.transform.SetParent(GameObject.Find("Main Camera").transform, false);
@@ -195,7 +195,7 @@ public class DrawLineManager : MonoBehaviour
 	//initial game stage map path data, for comparing player selected path and answer 
 	private void InitStageData()
 	{
-		stageName.GetComponent<Text>().text = currentMissionId + "-" + currentStageId;
+		stageName.text = currentMissionId + "-" + currentStageId;
 		currentGameStageData = GameDataManager.gameData.FindGameStageData(currentMissionId, currentStageId);
 		specialRuleLineDataList.Clear();
 		if (currentGameStageData == null)
@@ -292,7 +292,7 @@ public class DrawLineManager : MonoBehaviour
 			{
 				position.x = currentGameStageData.Points[i].x * scaleFactor;
 				position.y = currentGameStageData.Points[i].y * scaleFactor;
-				GameObject singleDot = (GameObject)Instantiate(dotSpriteFromPrefab);
+				GameObject singleDot = Instantiate(dotSpriteFromPrefab);
 				singleDot.name = "Dot" + i;
 				Vector3 adjustPosition = new Vector3 (-240f, -240f, 0f);
 				position += adjustPosition;
@@ -327,7 +327,7 @@ public class DrawLineManager : MonoBehaviour
 				// Each answer entry is an index into sourceDotList, so the answer path must only name
 				// dots that were created above; the list holds the same dot object once per visit, so
 				// a dot crossed twice appears twice.
-				systemAnswerDotList.Add(sourceDotList.ToArray()[currentGameStageData.Answer[i]]);
+				systemAnswerDotList.Add(sourceDotList[currentGameStageData.Answer[i]]);
 			}
 		}
 	}
@@ -346,12 +346,12 @@ public class DrawLineManager : MonoBehaviour
 		//initial system answer rendered by source data
 		if (systemLineRenderer.positionCount == 0)
 		{
-			systemLineRenderer.GetComponent<LineRenderer>().startColor = GameManager.Instance.GetSystemLightGrayColor ();
-			systemLineRenderer.GetComponent<LineRenderer>().endColor = GameManager.Instance.GetSystemLightGrayColor ();
+			systemLineRenderer.startColor = GameManager.Instance.GetSystemLightGrayColor ();
+			systemLineRenderer.endColor = GameManager.Instance.GetSystemLightGrayColor ();
 			systemLineRenderer.positionCount = systemAnswerDotList.Count;
-			for (int i = 0; i < systemAnswerDotList.ToArray().Length; i++)
+			for (int i = 0; i < systemAnswerDotList.Count; i++)
 			{
-				systemLineRenderer.SetPosition(i, systemAnswerDotList.ToArray()[i].transform.position);
+				systemLineRenderer.SetPosition(i, systemAnswerDotList[i].transform.position);
 			}
 		}
 
@@ -365,7 +365,7 @@ public class DrawLineManager : MonoBehaviour
 				{
 					continue;
 				}
-				LineRenderer lineRenderer = (LineRenderer)Instantiate(specialLineRendererSingleDirection);
+				LineRenderer lineRenderer = Instantiate(specialLineRendererSingleDirection);
 				lineRenderer.name = "SpecialRuleLine" + specialRuleLineData.ruleType + i;
 				lineRenderer.positionCount = 2;
 				lineRenderer.SetPosition(0, sourceDotList[specialRuleLineData.headIndex].transform.position);
@@ -394,13 +394,13 @@ public class DrawLineManager : MonoBehaviour
 							}else{
 								colorIndex = 0;
 							}
-							lineRenderer.GetComponent<LineRenderer>().material = multipleLineMaterial[colorIndex];
-							lineRenderer.GetComponent<LineRenderer>().startColor = Color.white;
-							lineRenderer.GetComponent<LineRenderer>().endColor = Color.white;
+							lineRenderer.material = multipleLineMaterial[colorIndex];
+							lineRenderer.startColor = Color.white;
+							lineRenderer.endColor = Color.white;
 						}else{
-							lineRenderer.GetComponent<LineRenderer>().material = specialLineRendererMultiple.GetComponent<LineRenderer>().material;
-							lineRenderer.GetComponent<LineRenderer>().startColor = specialLineRendererMultiple.GetComponent<LineRenderer>().startColor;
-							lineRenderer.GetComponent<LineRenderer>().endColor = specialLineRendererMultiple.GetComponent<LineRenderer>().endColor;
+							lineRenderer.material = specialLineRendererMultiple.material;
+							lineRenderer.startColor = specialLineRendererMultiple.startColor;
+							lineRenderer.endColor = specialLineRendererMultiple.endColor;
 						}
 						// Restores the two end points after an undo brought the draw count back
 						// below the required value.
@@ -413,7 +413,7 @@ public class DrawLineManager : MonoBehaviour
 					}
 				} else
 				{
-					LineRenderer lineRenderer = (LineRenderer)Instantiate(specialLineRendererMultiple);
+					LineRenderer lineRenderer = Instantiate(specialLineRendererMultiple);
 					lineRenderer.name = "SpecialRuleLine" + specialRuleLineData.ruleType + i;
 					lineRenderer.positionCount = 2;
 					lineRenderer.SetPosition(0, sourceDotList[specialRuleLineData.headIndex].transform.position);
@@ -426,7 +426,7 @@ public class DrawLineManager : MonoBehaviour
 				{
 					continue;
 				}
-				LineRenderer lineRenderer = (LineRenderer)Instantiate(specialLineRendererInOrder);
+				LineRenderer lineRenderer = Instantiate(specialLineRendererInOrder);
 				lineRenderer.name = "SpecialRuleLine" + specialRuleLineData.ruleType + i;
 				lineRenderer.positionCount = 2;
 				lineRenderer.SetPosition(0, sourceDotList[specialRuleLineData.headIndex].transform.position);
@@ -435,9 +435,9 @@ public class DrawLineManager : MonoBehaviour
 				//single digit
 				if (specialRuleLineData.ruleValue <= 9)
 				{
-					GameObject orderNumberObj = (GameObject)Instantiate(numberSprite);
+					GameObject orderNumberObj = Instantiate(numberSprite);
 					orderNumberObj.name = "NumberSprite" + specialRuleLineData.ruleValue;
-					Sprite orderNumberSprite = (Sprite)Resources.Load<Sprite>("Sprites/number" + specialRuleLineData.ruleValue);
+					Sprite orderNumberSprite = Resources.Load<Sprite>("Sprites/number" + specialRuleLineData.ruleValue);
 					orderNumberObj.GetComponent<SpriteRenderer>().sprite = orderNumberSprite;
 					orderNumberObj.transform.position = (sourceDotList[specialRuleLineData.headIndex].transform.position +
 						sourceDotList[specialRuleLineData.tailIndex].transform.position) /
@@ -448,9 +448,9 @@ public class DrawLineManager : MonoBehaviour
 				{
 					//Two digits double string: will not happened under 30 stages rule, since one line between points would be two times at max
 					int firstDigit = specialRuleLineData.ruleValue/10;
-					GameObject orderNumberObj1 = (GameObject)Instantiate(numberSprite);
+					GameObject orderNumberObj1 = Instantiate(numberSprite);
 					orderNumberObj1.name = "NumberSprite"+ specialRuleLineData.ruleValue;
-					Sprite orderNumberSprite1 = (Sprite)Resources.Load<Sprite>("Sprites/number"+firstDigit);
+					Sprite orderNumberSprite1 = Resources.Load<Sprite>("Sprites/number"+firstDigit);
 					orderNumberObj1.GetComponent<SpriteRenderer>().sprite = orderNumberSprite1;
 					orderNumberObj1.transform.position = (sourceDotList[specialRuleLineData.headIndex].transform.position +
 						sourceDotList[specialRuleLineData.tailIndex].transform.position) /
@@ -462,9 +462,9 @@ public class DrawLineManager : MonoBehaviour
 					inOrderNumberList.Add(orderNumberObj1);
 
 					int secondDigit = specialRuleLineData.ruleValue%10;
-					GameObject orderNumberObj2 = (GameObject)Instantiate(numberSprite);
+					GameObject orderNumberObj2 = Instantiate(numberSprite);
 					orderNumberObj2.name = "NumberSprite"+ specialRuleLineData.ruleValue;
-					Sprite orderNumberSprite2 = (Sprite)Resources.Load<Sprite>("Sprites/number"+secondDigit);
+					Sprite orderNumberSprite2 = Resources.Load<Sprite>("Sprites/number"+secondDigit);
 					orderNumberObj2.GetComponent<SpriteRenderer>().sprite = orderNumberSprite2;
 					orderNumberObj2.transform.position = (sourceDotList[specialRuleLineData.headIndex].transform.position +
 						sourceDotList[specialRuleLineData.tailIndex].transform.position) /
@@ -584,7 +584,7 @@ public class DrawLineManager : MonoBehaviour
 					{
 						SpecialRuleLineData rule = specialRuleLineDataList[i];
 						if (playerPickedDotList.Count > 0) {
-							GameObject lastPickedDot = playerPickedDotList.ToArray () [playerPickedDotList.Count - 1];
+							GameObject lastPickedDot = playerPickedDotList[playerPickedDotList.Count - 1];
 							if (sourceDotList [rule.headIndex] == lastPickedDot && sourceDotList [rule.tailIndex] == currentDotObject ||
 								sourceDotList [rule.headIndex] == currentDotObject && sourceDotList [rule.tailIndex] == lastPickedDot) {
 								// The draw count is raised here because answer mode skips
@@ -623,7 +623,7 @@ public class DrawLineManager : MonoBehaviour
 					}
 					// Dragging back over the last picked dot only redraws the trailing mouse line
 					// and must not add the dot again.
-					GameObject lastPickedDot = playerPickedDotList.ToArray ()[playerPickedDotList.Count - 1];
+					GameObject lastPickedDot = playerPickedDotList[playerPickedDotList.Count - 1];
 					if (currentDotObject == lastPickedDot) {
 						currentDotSprite.SetActive (true);
 						currentDotSprite.transform.position = lastPickedDot.transform.position;
@@ -685,7 +685,7 @@ public class DrawLineManager : MonoBehaviour
 		{
 			return false;
 		}
-		GameObject lastDot = playerPickedDotList.ToArray()[playerPickedDotList.Count - 1];
+		GameObject lastDot = playerPickedDotList[playerPickedDotList.Count - 1];
 		// A new segment must exist somewhere in the answer path in either direction, otherwise it
 		// is rejected.
 		if (!checkLineInList(lastDot, currentDotObject, systemAnswerDotList)) // newDotIndex - 1 should only exist once in system answer, else return true which is wrong one
@@ -770,7 +770,7 @@ public class DrawLineManager : MonoBehaviour
 				playerLineRenderer.positionCount = playerPickedDotList.Count;
 				for (int i = 0; i < playerPickedDotList.Count; i++)
 				{
-					Vector3 pos = playerPickedDotList.ToArray()[i].transform.position;
+					Vector3 pos = playerPickedDotList[i].transform.position;
 					playerLineRenderer.SetPosition(i, pos);
 				}
 			}
@@ -786,19 +786,19 @@ public class DrawLineManager : MonoBehaviour
 	{
 		for (int i = 0; i < lineList.Count; i++)
 		{
-			GameObject gameObject = lineList.ToArray()[i];
+			GameObject gameObject = lineList[i];
 			// Looks for head and tail as neighbours in the list in either order, so a segment
 			// matches whichever way it was drawn.
 			if (gameObject == tail &&
 				i > 0 &&
-				head == lineList.ToArray()[i - 1])
+				head == lineList[i - 1])
 			{
 				return true;
 			}
 			//before check the tail index - 1 we should do the boarder check , index should not equel to 0 or length - 1
 			if (gameObject == tail &&
 				i < lineList.Count - 2 &&
-				head == lineList.ToArray()[i + 1])
+				head == lineList[i + 1])
 			{
 				return true;
 			}
@@ -806,14 +806,14 @@ public class DrawLineManager : MonoBehaviour
 			//think me, if the gameObject is head of line and the line is tail second -> return true
 			if (gameObject == head &&
 				i > 0 &&
-				tail == lineList.ToArray()[i - 1])
+				tail == lineList[i - 1])
 			{
 				return true;
 			}
 			//if gameobject the user picked the current dot, check does the dot is tail of the line
 			if (gameObject == head &&
 				i < lineList.Count - 2 &&
-				tail == lineList.ToArray()[i + 1])
+				tail == lineList[i + 1])
 			{
 				return true;
 			}
@@ -838,10 +838,10 @@ public class DrawLineManager : MonoBehaviour
 		}
 		// Every answer segment must appear in the player's path in either direction, and every
 		// Multiple line must have been drawn exactly its required number of times.
-		GameObject head = systemAnswerDotList.ToArray()[0];
+		GameObject head = systemAnswerDotList[0];
 		for (int i = 1; i < systemAnswerDotList.Count; i++)
 		{
-			GameObject tail = systemAnswerDotList.ToArray()[i];
+			GameObject tail = systemAnswerDotList[i];
 			if (!checkLineInList(head, tail, playerPickedDotList))
 			{
 				return false;
@@ -884,7 +884,7 @@ public class DrawLineManager : MonoBehaviour
 		PlayerDataManager.playerData.StagePass (currentMissionId, currentStageId, stars);
 		string levelPassRecord = currentMissionId + "_" + currentStageId + ":";
 		for (int i = 0; i < playerPickedDotList.Count; i++) {
-			GameObject arrowDot = (GameObject)playerPickedDotList [i];
+			GameObject arrowDot = playerPickedDotList [i];
 			levelPassRecord += arrowDot.name;
 		}
 		levelPassRecord += ";";
@@ -896,7 +896,7 @@ public class DrawLineManager : MonoBehaviour
 
 	private void ShowTips(string tip)
 	{
-		debugTips.GetComponent<Text>().text = tip;
+		debugTips.text = tip;
 	}
 
 	public void ResetPointsToLine()
@@ -981,8 +981,8 @@ public class DrawLineManager : MonoBehaviour
 			for (int i = 0; i < specialRuleLineDataList.Count; i++)
 			{
 				SpecialRuleLineData rule = specialRuleLineDataList[i];
-				GameObject secondLastObj = playerPickedDotList.ToArray()[playerPickedDotList.Count - 2];
-				GameObject lastObj = playerPickedDotList.ToArray()[playerPickedDotList.Count - 1];
+				GameObject secondLastObj = playerPickedDotList[playerPickedDotList.Count - 2];
+				GameObject lastObj = playerPickedDotList[playerPickedDotList.Count - 1];
 				if (sourceDotList[rule.headIndex] == secondLastObj && sourceDotList[rule.tailIndex] == lastObj ||
 					sourceDotList[rule.headIndex] == lastObj && sourceDotList[rule.tailIndex] == secondLastObj)
 				{
@@ -1096,8 +1096,8 @@ public class DrawLineManager : MonoBehaviour
 			startTagSprite.SetActive(false);
 		}
 		//use the first dot as start dot and picked it automatically
-		startDotObject = systemAnswerDotList.ToArray()[0];
-		currentDotObject = systemAnswerDotList.ToArray()[0];
+		startDotObject = systemAnswerDotList[0];
+		currentDotObject = systemAnswerDotList[0];
 		currentDotObject.GetComponent<SpriteRenderer>().color = currentMissionColor;
 		answerDotSprite.transform.position = systemAnswerDotList[0].transform.position;
 		answerDotSprite.SetActive(true);
