@@ -28,36 +28,36 @@ public class AdsShowInterfaceImplementer : ILoadAdsCallBack, IRewardedAdListener
         // below and must be kept in step.
         if (mAdName == "game2stage_interstitial")
         {
-            StatisticsManager.Instance.recordADShownFailed(2535);
+            StatisticsManager.Instance.recordADShownFailed(AdsManager.AdGame2StageID);
         } 
         else if (mAdName == "stage2game_interstitial") 
         {
-            StatisticsManager.Instance.recordADShownFailed(2536);
+            StatisticsManager.Instance.recordADShownFailed(AdsManager.AdStage2GameID);
         } 
         else if (mAdName == "stage_pass_interstitial") 
         {
-            StatisticsManager.Instance.recordADShownFailed(2534);
+            StatisticsManager.Instance.recordADShownFailed(AdsManager.AdStagePassID);
         } 
         else if (mAdName == "ad_game_native") 
         {
-            StatisticsManager.Instance.recordADShownFailed(2538);
+            StatisticsManager.Instance.recordADShownFailed(AdsManager.AdGameID);
         } 
         else if (mAdName == "ad_game_grade_native") 
         {
-            StatisticsManager.Instance.recordADShownFailed(2539);
+            StatisticsManager.Instance.recordADShownFailed(AdsManager.AdGameGradeID);
         } 
         else if (mAdName == "ad_hint_reward") 
         {
-            StatisticsManager.Instance.recordADShownFailed(2540);
+            StatisticsManager.Instance.recordADShownFailed(AdsManager.AdHintID);
         } 
         else if (mAdName == "ad_lucky_chance_reward") 
         {
-            StatisticsManager.Instance.recordADShownFailed(2541);
+            StatisticsManager.Instance.recordADShownFailed(AdsManager.AdLuckyChanceID);
 
         } 
         else if (mAdName == "ad_daily_pirze_reward") 
         {
-            StatisticsManager.Instance.recordADShownFailed(2542);
+            StatisticsManager.Instance.recordADShownFailed(AdsManager.AdDailyPrizeID);
         }
     }
 
@@ -97,23 +97,23 @@ public class AdsShowInterfaceImplementer : ILoadAdsCallBack, IRewardedAdListener
         }
         if (mAdName == "ad_hint_reward") 
         {
-            StatisticsManager.Instance.recordADShown(2540);
+            StatisticsManager.Instance.recordADShown(AdsManager.AdHintID);
         } 
         else if (mAdName == "ad_lucky_chance_reward") 
         {
-            StatisticsManager.Instance.recordADShown(2541);
+            StatisticsManager.Instance.recordADShown(AdsManager.AdLuckyChanceID);
         } 
         else if (mAdName == "ad_daily_pirze_reward") 
         {
-            StatisticsManager.Instance.recordADShown(2542);
+            StatisticsManager.Instance.recordADShown(AdsManager.AdDailyPrizeID);
         } 
         else if (mAdName == "ad_game_native") 
         {
-            StatisticsManager.Instance.recordADShown(2538);
+            StatisticsManager.Instance.recordADShown(AdsManager.AdGameID);
         } 
         else if (mAdName == "ad_game_grade_native") 
         {
-            StatisticsManager.Instance.recordADShown(2539);
+            StatisticsManager.Instance.recordADShown(AdsManager.AdGameGradeID);
         }
         // A successful show counts toward the display total, blocks further shows until something
         // sets CanShow again, and stamps the time in whole seconds since startup.
@@ -137,15 +137,15 @@ public class AdsShowInterfaceImplementer : ILoadAdsCallBack, IRewardedAdListener
 
         if (mAdName == "game2stage_interstitial")
         {
-            StatisticsManager.Instance.recordADShown(2535);
+            StatisticsManager.Instance.recordADShown(AdsManager.AdGame2StageID);
         } 
         else if (mAdName == "stage2game_interstitial") 
         {
-            StatisticsManager.Instance.recordADShown(2536);
+            StatisticsManager.Instance.recordADShown(AdsManager.AdStage2GameID);
         } 
         else if (mAdName == "stage_pass_interstitial") 
         {
-            StatisticsManager.Instance.recordADShown(2534);
+            StatisticsManager.Instance.recordADShown(AdsManager.AdStagePassID);
         }
         ads.SetShowTimes (ads.GetShowTimes () + 1);
         ads.SetCanShow (false);
@@ -160,33 +160,33 @@ public class AdsShowInterfaceImplementer : ILoadAdsCallBack, IRewardedAdListener
         }
         if (mAdName == "game2stage_interstitial")
         {
-            StatisticsManager.Instance.recordADClick(2535);
+            StatisticsManager.Instance.recordADClick(AdsManager.AdGame2StageID);
         } 
         else if (mAdName == "stage2game_interstitial") 
         {
-            StatisticsManager.Instance.recordADClick(2536);
+            StatisticsManager.Instance.recordADClick(AdsManager.AdStage2GameID);
         } 
         else if (mAdName == "stage_pass_interstitial") 
         {
-            StatisticsManager.Instance.recordADClick(2534);
+            StatisticsManager.Instance.recordADClick(AdsManager.AdStagePassID);
         } 
         else if (mAdName == "ad_game_native") 
         {
-            StatisticsManager.Instance.recordADClick(2538);
+            StatisticsManager.Instance.recordADClick(AdsManager.AdGameID);
         } 
         else if (mAdName == "ad_game_grade_native") 
         {
-            StatisticsManager.Instance.recordADClick(2539);
+            StatisticsManager.Instance.recordADClick(AdsManager.AdGameGradeID);
         } 
         else if (mAdName == "ad_hint_reward") 
         {
-            StatisticsManager.Instance.recordADClick(2540);
+            StatisticsManager.Instance.recordADClick(AdsManager.AdHintID);
         } 
         else if (mAdName == "ad_lucky_chance_reward") {
-            StatisticsManager.Instance.recordADClick(2541);
+            StatisticsManager.Instance.recordADClick(AdsManager.AdLuckyChanceID);
         } 
         else if (mAdName == "ad_daily_pirze_reward") {
-            StatisticsManager.Instance.recordADClick(2542);
+            StatisticsManager.Instance.recordADClick(AdsManager.AdDailyPrizeID);
         }
     }
 
@@ -201,27 +201,27 @@ public class AdsShowInterfaceImplementer : ILoadAdsCallBack, IRewardedAdListener
 
         if (mAdName == "game2stage_interstitial")
         {
-            StatisticsManager.Instance.recordADClose(2535);
+            StatisticsManager.Instance.recordADClose(AdsManager.AdGame2StageID);
         }
         else if (mAdName == "stage2game_interstitial")
         {
-            StatisticsManager.Instance.recordADClose(2536);
+            StatisticsManager.Instance.recordADClose(AdsManager.AdStage2GameID);
         }
         else if (mAdName == "stage_pass_interstitial")
         {
-            StatisticsManager.Instance.recordADClose(2534);
+            StatisticsManager.Instance.recordADClose(AdsManager.AdStagePassID);
         }
         else if (mAdName == "ad_game_native")
         {
-            StatisticsManager.Instance.recordADClose(2538);
+            StatisticsManager.Instance.recordADClose(AdsManager.AdGameID);
         }
         else if (mAdName == "ad_game_grade_native")
         {
-            StatisticsManager.Instance.recordADClose(2539);
+            StatisticsManager.Instance.recordADClose(AdsManager.AdGameGradeID);
         }
         else if (mAdName == "ad_hint_reward")
         {
-            StatisticsManager.Instance.recordADClose(2540);
+            StatisticsManager.Instance.recordADClose(AdsManager.AdHintID);
             
             // The reward is granted here on close rather than in onRewarded, which only sets the
             // flag; closing without a reward callback gives nothing. The flag is cleared after
@@ -234,7 +234,7 @@ public class AdsShowInterfaceImplementer : ILoadAdsCallBack, IRewardedAdListener
         }
         else if (mAdName == "ad_lucky_chance_reward")
         {
-            StatisticsManager.Instance.recordADClose(2541);
+            StatisticsManager.Instance.recordADClose(AdsManager.AdLuckyChanceID);
 
             // The flag is cleared after granting so a second close event for the same placement
             // cannot grant the coins twice.
@@ -252,7 +252,7 @@ public class AdsShowInterfaceImplementer : ILoadAdsCallBack, IRewardedAdListener
         }
         else if (mAdName == "ad_daily_pirze_reward")
         {
-            StatisticsManager.Instance.recordADClose(2542);
+            StatisticsManager.Instance.recordADClose(AdsManager.AdDailyPrizeID);
 
             if (ads.CanReward())
             {
