@@ -116,7 +116,6 @@ public class DataManager
         GameStageData gameStageData = new GameStageData();
         //Point data
         gameStageData.ID = stageId;
-        Dictionary<int,GameStageData.Point> stageDataDict = new Dictionary<int, GameStageData.Point>();
         List<GameStageData.Point> pointDataList = new List<GameStageData.Point>();
         string[] stgPointData = stageData[2].Split(new char[]{','}, StringSplitOptions.RemoveEmptyEntries);
         for (int j = 0; j < stgPointData.Length; j++)
@@ -132,7 +131,6 @@ public class DataManager
             }    
             
             pointDataList.Add(point);
-            stageDataDict.Add(j, point);
             
         }
         //Line data
@@ -198,8 +196,7 @@ public class DataManager
     {
         int index1 = data.IndexOf(":", StringComparison.Ordinal);
         int startIndex = 5; 
-        int value = int.Parse(data.Substring(startIndex, index1-startIndex));
-        return value;
+        return int.Parse(data.Substring(startIndex, index1-startIndex));
     }
 
     public void savePlayerData(PlayerDataManager.PlayerData playerData)

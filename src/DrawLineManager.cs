@@ -882,12 +882,6 @@ public class DrawLineManager : MonoBehaviour
 		StopStageStopWatch ();
 		int stars = 1;//level star
 		PlayerDataManager.playerData.StagePass (currentMissionId, currentStageId, stars);
-		string levelPassRecord = currentMissionId + "_" + currentStageId + ":";
-		for (int i = 0; i < playerPickedDotList.Count; i++) {
-			GameObject arrowDot = playerPickedDotList [i];
-			levelPassRecord += arrowDot.name;
-		}
-		levelPassRecord += ";";
 		// Cancels a pending scene load so a second success, such as from the next-level button,
 		// schedules only one.
 		CancelInvoke ();

@@ -93,9 +93,7 @@ public class GameDataManager
     /// </summary>
     public static GameData LoadGameDataFromFile()
     {
-        GameData gameData = DataManager.getInstance().loadGameData();
-
-        return gameData;
+        return DataManager.getInstance().loadGameData();
     }
 
 }

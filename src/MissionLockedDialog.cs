@@ -29,10 +29,6 @@ public class MissionLockedDialog : MonoBehaviour
         Title.SetActive(true);
         message.SetActive(true);
 
-        PlayerDataManager.PlayerMissionData lastPlayerMissionData = null;
-
-        lastPlayerMissionData = PlayerDataManager.playerData.FindPlayerMissionData(TableMission.wantedMission.ID - 1);
-
         // The result goes inside "<color=#...>", so it must be hex digits without the leading '#'.
         var scoreClass = GameManager.Instance.GetMissionColorString(TableMission.wantedMission.ID);
 

@@ -90,8 +90,7 @@ public class PlayerDataManager
             {
                 return null; // mission id is invalid;
             }
-            PlayerStageData stageData = missionData.FindStageDataById(stageID);
-            return stageData;
+            return missionData.FindStageDataById(stageID);
         }
 
         public PlayerMissionData FindPlayerMissionData(int ID)
@@ -108,8 +107,7 @@ public class PlayerDataManager
 
         public bool UpdatePlayerDataFromFile(String path)
         {
-            Boolean bReturn = false;
-            return bReturn;
+            return false;
         }
 
         /// <summary>

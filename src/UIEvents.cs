@@ -172,9 +172,6 @@ public class UIEvents : MonoBehaviour
 		GameObject DailyPrizeDialogGameObj = GameObject.Find ("DailyPrizeDialog");
 		DailyPrizeDialog dailyPrizeDialog = DailyPrizeDialogGameObj.GetComponent<DailyPrizeDialog>();
 		dailyPrizeDialog.Show ();
-	
-		GameObject AddCoin = GameObject.Find("AddCoinImage");
-
 	}
 
 	public void MissionReturnButtonEvent () 

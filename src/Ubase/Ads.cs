@@ -359,8 +359,7 @@ namespace Ubase
         /// </summary>
         public AndroidJavaObject fetchRewardAd(int davinciId)
         {
-            AndroidJavaObject rewardedAds = mAdsManager.Call<AndroidJavaObject>("fetchRewardAd", davinciId);
-            return rewardedAds;
+            return mAdsManager.Call<AndroidJavaObject>("fetchRewardAd", davinciId);
         }
 
         public void fetchRewardAdByNet(int davinciId, IOnRewardAdFetchCallback fetchCallback)
@@ -403,8 +402,7 @@ namespace Ubase
 
         public AndroidJavaObject fetchNativeAd(int davinciId)
         {
-            AndroidJavaObject nativeAds = mAdsManager.Call<AndroidJavaObject>("fetchNativeAd", davinciId);
-            return nativeAds;
+            return mAdsManager.Call<AndroidJavaObject>("fetchNativeAd", davinciId);
         }
 
         public void fetchNativeAdByNet(int davinciId, IOnNativeAdFetchCallback fetchCallback)
