@@ -26,7 +26,7 @@ public class AdsFetchInterfaceImplementer : IOnInterstitialAdFetchCallback, IOnR
         StatisticsManager.Instance.recordADLoadFailed(ads.GetResId());
     }
 
-    public void onSuccess(InterstitialAds abAds)
+    public void onSuccess(InterstitialAds interstitialAds)
     {
         Loaded();
     }

@@ -69,8 +69,8 @@ public class AdsShowInterfaceImplementer : ILoadAdsCallBack, IRewardedAdListener
     /// Only marks the placement as rewardable; the amount and type passed in are logged and
     /// otherwise ignored.
     /// </summary>
-    public void onRewarded (float v1, String v2) {
-        Log (mAdName + "onRewarded: " + v1 + ", " + v2);
+    public void onRewarded (float rewardAmount, String rewardType) {
+        Log (mAdName + "onRewarded: " + rewardAmount + ", " + rewardType);
         AdsManager.Ads ads = AdsManager.getInstance().FindAds(mAdName);
         if (ads == null)
         {
@@ -128,7 +128,7 @@ public class AdsShowInterfaceImplementer : ILoadAdsCallBack, IRewardedAdListener
     /// Interstitial counterpart of the overload above, recording only the three interstitial
     /// placements.
     /// </summary>
-    public void onSuccess (InterstitialAds abAds) {
+    public void onSuccess (InterstitialAds interstitialAds) {
         Log (mAdName + "onSuccess");
         AdsManager.Ads ads = AdsManager.getInstance ().FindAds  (mAdName);
         if (ads == null) {

@@ -116,7 +116,7 @@ public class LevelUpDialog : MonoBehaviour, Ubase.Rate.IOnRateClickListener, Uba
         
     }
 
-    public void onStarClick(int startCount)
+    public void onStarClick(int starCount)
     {
         
     }

@@ -14,7 +14,7 @@ public class SdkJobTests : GameTest
         public readonly List<string> calls = new List<string>();
         public void onFinished() { calls.Add("finished"); }
         public void onFailed() { calls.Add("failed"); }
-        public void onRewarded(float v1, string v2) { calls.Add("rewarded " + v1 + " " + v2); }
+        public void onRewarded(float rewardAmount, string rewardType) { calls.Add("rewarded " + rewardAmount + " " + rewardType); }
         public void onDismissed() { calls.Add("dismissed"); }
         public void onSuccess(Ads.InterstitialAds ad) { calls.Add("interstitial"); }
         public void onSuccess(AndroidJavaObject ad) { calls.Add(ad == null ? "null ad" : "ad"); }

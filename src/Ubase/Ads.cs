@@ -18,14 +18,14 @@ namespace Ubase
 
         public interface IRewardedAdListener
         {
-            void onRewarded(float v1, string v2);
+            void onRewarded(float rewardAmount, string rewardType);
             void onDismissed();
         }
 
         public interface IOnInterstitialAdFetchCallback
         {
             void onFailed();
-            void onSuccess(InterstitialAds abAds);
+            void onSuccess(InterstitialAds interstitialAds);
         }
 
         public interface IOnRewardAdFetchCallback
@@ -156,9 +156,9 @@ namespace Ubase
             IOnAdsCloseListener closeListener, IOnInterstitialAdFetchCallback fetchCB)
         {
             OnInterstitialAdFetchCallback callback = new OnInterstitialAdFetchCallback(fetchCB);
-            OnAdsClickListener bannerClickListener = new OnAdsClickListener(clickListener);
-            OnAdsCloseListener OnAdsCloseListener = new OnAdsCloseListener(closeListener);
-            mAdsManager.Call("showAdByInterstitial", davinciId, bannerClickListener, OnAdsCloseListener, callback);
+            OnAdsClickListener adsClickListener = new OnAdsClickListener(clickListener);
+            OnAdsCloseListener adsCloseListener = new OnAdsCloseListener(closeListener);
+            mAdsManager.Call("showAdByInterstitial", davinciId, adsClickListener, adsCloseListener, callback);
         }
 
         public void showAdByInterstitial(int davinciId, IOnAdsClickListener clickListener,
@@ -178,9 +178,9 @@ namespace Ubase
             bool useRecord)
         {
             OnInterstitialAdFetchCallback callback = new OnInterstitialAdFetchCallback(fetchCB);
-            OnAdsClickListener bannerClickListener = new OnAdsClickListener(clickListener);
-            OnAdsCloseListener OnAdsCloseListener = new OnAdsCloseListener(closeListener);
-            mAdsManager.Call("showAdByInterstitial", davinciId, bannerClickListener, OnAdsCloseListener,
+            OnAdsClickListener adsClickListener = new OnAdsClickListener(clickListener);
+            OnAdsCloseListener adsCloseListener = new OnAdsCloseListener(closeListener);
+            mAdsManager.Call("showAdByInterstitial", davinciId, adsClickListener, adsCloseListener,
                 callback, useRecord);
         }
 
@@ -249,9 +249,9 @@ namespace Ubase
         {
             RewardedAdListener rewardedAdListener = new RewardedAdListener(rewardAdListener);
             OnRewardAdFetchCallback callback = new OnRewardAdFetchCallback(fetchCallback);
-            OnAdsClickListener bannerClickListener = new OnAdsClickListener(clickListener);
-            OnAdsCloseListener OnAdsCloseListener = new OnAdsCloseListener(closeListener);
-            mAdsManager.Call("showAdByReward", davinciId, rewardedAdListener, bannerClickListener, OnAdsCloseListener,
+            OnAdsClickListener adsClickListener = new OnAdsClickListener(clickListener);
+            OnAdsCloseListener adsCloseListener = new OnAdsCloseListener(closeListener);
+            mAdsManager.Call("showAdByReward", davinciId, rewardedAdListener, adsClickListener, adsCloseListener,
                 callback);
         }
 
@@ -271,9 +271,9 @@ namespace Ubase
         {
             RewardedAdListener rewardedAdListener = new RewardedAdListener(rewardAdListener);
             OnRewardAdFetchCallback callback = new OnRewardAdFetchCallback(fetchCallback);
-            OnAdsClickListener bannerClickListener = new OnAdsClickListener(clickListener);
-            OnAdsCloseListener OnAdsCloseListener = new OnAdsCloseListener(closeListener);
-            mAdsManager.Call("showAdByReward", davinciId, rewardedAdListener, bannerClickListener, OnAdsCloseListener,
+            OnAdsClickListener adsClickListener = new OnAdsClickListener(clickListener);
+            OnAdsCloseListener adsCloseListener = new OnAdsCloseListener(closeListener);
+            mAdsManager.Call("showAdByReward", davinciId, rewardedAdListener, adsClickListener, adsCloseListener,
                 callback, useRecord);
         }
 
@@ -326,8 +326,8 @@ namespace Ubase
         {
             AndroidJavaObject helper = new AndroidJavaObject("com.ixnemex.ubase_full.bridge.BbaseAdsHelper");
             OnNativeAdFetchCallback callback = new OnNativeAdFetchCallback(fetchCallback);
-            OnAdsClickListener bannerClickListener = new OnAdsClickListener(clickListener);
-            helper.Call("showAdByNativeUseTemplate", height, davinciId, callback, bannerClickListener, activity);
+            OnAdsClickListener adsClickListener = new OnAdsClickListener(clickListener);
+            helper.Call("showAdByNativeUseTemplate", height, davinciId, callback, adsClickListener, activity);
         }
 
         public void showAdByNativeUseTemplate(int height, int davinciId, IOnNativeAdFetchCallback fetchCallback,
@@ -348,8 +348,8 @@ namespace Ubase
         {
             AndroidJavaObject helper = new AndroidJavaObject("com.ixnemex.ubase_full.bridge.BbaseAdsHelper");
             OnNativeAdFetchCallback callback = new OnNativeAdFetchCallback(fetchCallback);
-            OnAdsClickListener bannerClickListener = new OnAdsClickListener(clickListener);
-            helper.Call("showAdByNativeUseTemplate", height, davinciId, callback, bannerClickListener, useRecord,
+            OnAdsClickListener adsClickListener = new OnAdsClickListener(clickListener);
+            helper.Call("showAdByNativeUseTemplate", height, davinciId, callback, adsClickListener, useRecord,
                 activity);
         }
 
@@ -384,8 +384,8 @@ namespace Ubase
         /// </summary>
         public InterstitialAds fetchInterstitialAd(int davinciId)
         {
-            AndroidJavaObject Interstitial = mAdsManager.Call<AndroidJavaObject>("fetchInterstitialAd", davinciId);
-            return new InterstitialAds(Interstitial);
+            AndroidJavaObject interstitialAds = mAdsManager.Call<AndroidJavaObject>("fetchInterstitialAd", davinciId);
+            return new InterstitialAds(interstitialAds);
         }
 
         public void fetchInterstitialAdByNet(int davinciId, IOnInterstitialAdFetchCallback fetchCallback)
@@ -434,12 +434,12 @@ namespace Ubase
             }
 
             /// <summary>
-            /// Forwards the reward amount and label unchanged; the listener gets no validation or
+            /// Forwards the reward amount and type unchanged; the listener gets no validation or
             /// thread switch.
             /// </summary>
-            void onRewarded(float v1, string v2)
+            void onRewarded(float rewardAmount, string rewardType)
             {
-                cb.onRewarded(v1, v2);
+                cb.onRewarded(rewardAmount, rewardType);
             }
 
             void onDismissed()

@@ -29,7 +29,7 @@ namespace Ubase
             /// <summary>
             /// The count comes straight from the native side with no range check.
             /// </summary>
-            void onStarClick(int startCount);
+            void onStarClick(int starCount);
         }
 
         AndroidJavaObject mRateManager;
@@ -177,9 +177,9 @@ namespace Ubase
                 this.cb = cb;
             }
 
-            void onStarClick(int startCount)
+            void onStarClick(int starCount)
             {
-                cb.onStarClick(startCount);
+                cb.onStarClick(starCount);
             }
         }
 
