@@ -141,33 +141,33 @@ public class DataManager
             //number index1, number index2 
             //number multi_test[, number <1> , number <2>]*
             GameStageData.Line lineData = new GameStageData.Line();
-            int[] coord1 = parseStrArr2IntArr(stgLineData[j].Split(new char[]{' '}, StringSplitOptions.RemoveEmptyEntries));
+            int[] lineValues = parseStrArr2IntArr(stgLineData[j].Split(new char[]{' '}, StringSplitOptions.RemoveEmptyEntries));
             //add point index
-            lineData.first = coord1[0];
-            lineData.second = coord1[1];
+            lineData.first = lineValues[0];
+            lineData.second = lineValues[1];
 
             //processor special line feature
-            if (coord1[2] > 0)
+            if (lineValues[2] > 0)
             {
-                for (int  k = 3; k < coord1[2]*2+3 && k < coord1.Length; k++)
+                for (int  k = 3; k < lineValues[2]*2+3 && k < lineValues.Length; k++)
                 {
-                    switch (coord1[k])
+                    switch (lineValues[k])
                     {
                         case LINE_MULTI:
-                            lineData.repeatCount = coord1[k+1];
+                            lineData.repeatCount = lineValues[k+1];
                             k++;
                             break;
                         case LINE_DIRECTION:
-                            lineData.direction = coord1[k+1];
+                            lineData.direction = lineValues[k+1];
                             if (lineData.direction == LEFT)
                             {
-                                lineData.first = coord1[1];
-                                lineData.second = coord1[0];
+                                lineData.first = lineValues[1];
+                                lineData.second = lineValues[0];
                             }
                             k++;
                             break;
                         case LINE_WITH_ORDER:
-                            lineData.orderNumber = coord1[k+1];
+                            lineData.orderNumber = lineValues[k+1];
                             k++;
                             break;
                         default:
@@ -179,10 +179,10 @@ public class DataManager
         }
         // answer
         List<int> answersDataList = new List<int>();
-        int[] coord2 = parseStrArr2IntArr(stageData[4].Split(new char[]{' '}, StringSplitOptions.RemoveEmptyEntries));
-        for (int j = 0; j < coord2.Length; j++)
+        int[] answerDots = parseStrArr2IntArr(stageData[4].Split(new char[]{' '}, StringSplitOptions.RemoveEmptyEntries));
+        for (int j = 0; j < answerDots.Length; j++)
         {
-            answersDataList.Add(coord2[j]);
+            answersDataList.Add(answerDots[j]);
         }
 
         gameStageData.Points = pointDataList;

@@ -34,11 +34,11 @@ public class GameDataManager
         /// </summary>
         public GameMissionData FindGameMissionData(int ID)
         {
-            foreach (var playerMissionData in this.gameMissionsData)
+            foreach (var gameMissionData in this.gameMissionsData)
             {
-                if (playerMissionData.GetId() == ID)
+                if (gameMissionData.GetId() == ID)
                 {
-                    return playerMissionData;
+                    return gameMissionData;
                 }
             }
 
@@ -73,11 +73,11 @@ public class GameDataManager
         /// </summary>
         public GameStageData FindGameStageData(int ID)
         {
-            foreach (var playerStageData in this.gameStagesData)
+            foreach (var gameStageData in this.gameStagesData)
             {
-                if (playerStageData.ID == ID)
+                if (gameStageData.ID == ID)
                 {
-                    return playerStageData;
+                    return gameStageData;
                 }
             }
 

@@ -26,7 +26,7 @@ public class GamePauseDialog : MonoBehaviour, IOnCancelListener, IOnRateClickLis
         cancelButton.GetComponent<Button>().onClick.AddListener(() => { OnCancelButtonClick(); });
         // Continue and cancel share one handler, so both record a cancel click.
         continueButton.GetComponent<Button>().onClick.AddListener(() => { OnCancelButtonClick(); });
-        settingButton.GetComponent<Button>().onClick.AddListener(() => { OnSettingButtonClick(); });
+        settingButton.GetComponent<Button>().onClick.AddListener(() => { OnSoundButtonClick(); });
         homeButton.GetComponent<Button>().onClick.AddListener(() => { OnHomeButtonClick(); });
         rateButton.GetComponent<Button>().onClick.AddListener(() => { OnRateButtonClick(); });
         // The label names the action a press will take, so while sound is on it reads "SOUND OFF".
@@ -61,7 +61,7 @@ public class GamePauseDialog : MonoBehaviour, IOnCancelListener, IOnRateClickLis
     }
 
 
-    void OnSettingButtonClick()
+    void OnSoundButtonClick()
     {
         CloseDialog();
         SoundController.Sound.Click();
@@ -120,7 +120,7 @@ public class GamePauseDialog : MonoBehaviour, IOnCancelListener, IOnRateClickLis
     {
     }
 
-    public void onStarClick(int startCount)
+    public void onStarClick(int starCount)
     {
     }
 

@@ -30,10 +30,10 @@ public class MissionLockedDialog : MonoBehaviour
         message.SetActive(true);
 
         // The result goes inside "<color=#...>", so it must be hex digits without the leading '#'.
-        var scoreClass = GameManager.Instance.GetMissionColorString(TableMission.wantedMission.ID);
+        var missionColor = GameManager.Instance.GetMissionColorString(TableMission.wantedMission.ID);
 
         // For wanted id 5 this reads "To play Level 5,you must clear the Level 4".
-        message.GetComponent<Text>().text = "To play " + "<color=#" + scoreClass + ">Level " + TableMission.wantedMission.ID.ToString() + "</color>" + ",you must clear the Level " + (TableMission.wantedMission.ID - 1).ToString();
+        message.GetComponent<Text>().text = "To play " + "<color=#" + missionColor + ">Level " + TableMission.wantedMission.ID.ToString() + "</color>" + ",you must clear the Level " + (TableMission.wantedMission.ID - 1).ToString();
         buttonMessage.SetActive(true);
         buttonMessage.GetComponent<Text>().text = "Chapter " + TableMission.wantedMission.ID + "\n Buy For x.xx$";
     }

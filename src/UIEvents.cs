@@ -32,8 +32,8 @@ public class UIEvents : MonoBehaviour
 		if (slider == null) {
 			return;
 		}
-		GameObject MusicGameobject = GameObject.Find ("Sound");
-		MusicGameobject.GetComponent<AudioSource> ().volume = slider.value;
+		GameObject SoundGameobject = GameObject.Find ("Sound");
+		SoundGameobject.GetComponent<AudioSource> ().volume = slider.value;
 		PlayerDataManager.playerData.GetPlayerSettingData ().SetEffectVolume ((int)(slider.value * 100));
 	}
 
@@ -165,8 +165,8 @@ public class UIEvents : MonoBehaviour
 		StatisticsManager.Instance.record (UsageKeys.MISSION_PAGE_DAILY_PRIZE_CLICKED);
 
 		// BlackArea is the backdrop behind the dialog; DailyPrizeDialogEvent disables it on close.
-		GameObject MissionScene = GameObject.Find("BlackArea");
-		Image image = MissionScene.GetComponent<Image> ();
+		GameObject blackArea = GameObject.Find("BlackArea");
+		Image image = blackArea.GetComponent<Image> ();
 		image.enabled = true;
 
 		GameObject DailyPrizeDialogGameObj = GameObject.Find ("DailyPrizeDialog");
@@ -302,8 +302,8 @@ public class UIEvents : MonoBehaviour
 		}
 
 		// Shared close path for every branch above.
-		GameObject MissionScene = GameObject.Find("BlackArea");
-		Image image = MissionScene.GetComponent<Image> ();
+		GameObject blackArea = GameObject.Find("BlackArea");
+		Image image = blackArea.GetComponent<Image> ();
 		image.enabled = false;
 
 		GameObject DailyPrizeDialogGameObj = GameObject.Find ("DailyPrizeDialog");
